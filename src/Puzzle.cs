@@ -176,6 +176,8 @@ namespace MyAndroidGame
                     
                         lastSelectedPic = Sliders.selectedPic;
                         lineWidth = 2;
+                        // Loads the newly picked picture into Tile.TileSetTexture.
+                        LoadContent();
                    
                        
                     }

@@ -237,8 +237,10 @@ namespace MyAndroidGame
 					}
 					
 					else {
-						// A touch in any other state, such as a release, ends the drag.
+						// A touch in any other state, such as a release, ends the drag and lets Pick
+						// image open the chooser again.
 						toucing = false;
+						picselected = false;
 					}
 				}
 				

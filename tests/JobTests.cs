@@ -35,6 +35,79 @@ namespace MyAndroidGame.Tests
         }
 
         [Fact]
+        public void PickImageReturnsThePictureAndACancelLeavesTheMenu()
+        {
+            Phone.Pick("");
+            Assert.False(Puzzle.choosePic);
+            Phone.Pick(Phone.Picture);
+            Assert.True(Puzzle.choosePic);
+            Assert.Equal(Phone.Picture, Sliders.selectedPic);
+        }
+
+        [Fact]
+        public void DraggingTheBallSetsTheGridSize()
+        {
+            Phone.Pick(Phone.Picture);
+            Phone.Touch(TouchLocationState.Pressed, 300, 450);
+            Phone.Touch(TouchLocationState.Moved, 1050, 450);
+            Assert.Equal((12, 12, 10), (Sliders.selectedSliderWidth, Sliders.selectedSliderHeight, Sliders.difCount));
+            Phone.Touch(TouchLocationState.Moved, 450, 450);
+            Assert.Equal((4, 2), (Sliders.selectedSliderWidth, Sliders.difCount));
+            Phone.Touch(TouchLocationState.Moved, 300, 450);
+            Phone.Touch(TouchLocationState.Released, 300, 450);
+            Assert.Equal(3, Sliders.selectedSliderWidth);
+        }
+
+        [Fact]
+        public void PlayCutsAndShufflesTheNewlyPickedPicture()
+        {
+            Texture2D before = Tile.TileSetTexture;
+            string copy = Path.Combine(Phone.Files, Guid.NewGuid() + ".png");
+            File.Copy(Phone.Picture, copy);
+            Phone.Play(copy);
+            Assert.False(Puzzle.completed);
+            Assert.NotSame(before, Tile.TileSetTexture);
+            Assert.Equal((30, 30), (Tile.TileWidth, Tile.TileHeight));
+            Assert.Equal(Enumerable.Range(0, 9), Puzzle.myPuzzleMap.Rows.SelectMany(row => row.Columns).Select(cell => cell.TileID).Order());
+        }
+
+        [Fact]
+        public void TwoTapsSwapTwoTilesAndTappingTheMarkedTileAgainClearsIt()
+        {
+            Phone.Play(Phone.Picture);
+            MapCell first = Puzzle.myPuzzleMap.Rows[0].Columns[0], second = Puzzle.myPuzzleMap.Rows[1].Columns[2];
+            (int firstId, int secondId) = (first.TileID, second.TileID);
+            Phone.Tap(Phone.Cell(0, 0));
+            Assert.True(first.selected);
+            Phone.Tap(Phone.Cell(0, 0));
+            Assert.Equal((false, firstId), (first.selected, first.TileID));
+            Phone.Tap(Phone.Cell(0, 0));
+            Phone.Tap(Phone.Cell(1, 2));
+            Assert.Equal((false, secondId, firstId), (first.selected, first.TileID, second.TileID));
+        }
+
+        [Fact]
+        public void HoldingThePeekButtonShowsTheWholePicture()
+        {
+            Phone.Play(Phone.Picture);
+            Phone.Touch(TouchLocationState.Pressed, 1100, 40);
+            Phone.Frames(2);
+            Assert.True(Puzzle.seePic);
+            Phone.Touch(TouchLocationState.Released, 1100, 40);
+            Assert.False(Puzzle.seePic);
+        }
+
+        [Fact]
+        public void SolvingPlaysTheCompleteSoundOnceAndTheMessageLeadsToTheHighscores()
+        {
+            Phone.Solve(0, 30);
+            Assert.True(Puzzle.solved);
+            Assert.True(Audio.completePlayed);
+            Phone.LeaveSolved();
+            Assert.Equal((true, true, false, false), (Puzzle.showHighscore, Puzzle.completed, Puzzle.solved, Audio.completePlayed));
+        }
+
+        [Fact]
         public void QuitEndsTheProgram()
         {
             bool exiting = false;
