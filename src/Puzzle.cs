@@ -141,7 +141,7 @@ namespace MyAndroidGame
                                 showKeyboard(x, z, false);
                                 break;
                             }
-                            if (SaveHighscores.data[x].minutes[z] < mins && SaveHighscores.data[x].Time[z] > SaveHighscores.currentHighscore)
+                            if (mins < SaveHighscores.data[x].minutes[z] || mins == SaveHighscores.data[x].minutes[z] && SaveHighscores.currentHighscore < SaveHighscores.data[x].Time[z])
                             {
                                 showKeyboard(x, z, true);
                                 break;
@@ -233,7 +233,7 @@ namespace MyAndroidGame
                     int n = selectedWidth - 3;
                     for (int m = 0; m < 5; m++)
                     {
-                        if (SaveHighscores.data[n].minutes[m] < mins && SaveHighscores.data[n].Time[m] > SaveHighscores.currentHighscore)
+                        if (mins < SaveHighscores.data[n].minutes[m] || mins == SaveHighscores.data[n].minutes[m] && SaveHighscores.currentHighscore < SaveHighscores.data[n].Time[m])
                         {
                             newHighscore = true;
                             break;

@@ -26,6 +26,20 @@ namespace MyAndroidGame.Tests
             Phone.Frames(1);
         }
 
+        static SaveHighscores.HighScore Table(params (int minutes, int seconds)[] slots)
+        {
+            SaveHighscores.HighScore table = new SaveHighscores.HighScore(5);
+            for (int z = 0; z < 5; z++)
+            {
+                table.Level[z] = "3x3";
+                table.PlayerName[z] = "p" + z;
+                (table.minutes[z], table.Time[z]) = slots[z];
+            }
+            return table;
+        }
+
+        static SaveHighscores.HighScore FullTable() => Table((0, 10), (0, 20), (1, 5), (2, 10), (3, 10));
+
         [Fact]
         public void StartShowsTheMenuAndMakesTheHighscoreFile()
         {
@@ -105,6 +119,71 @@ namespace MyAndroidGame.Tests
             Assert.True(Audio.completePlayed);
             Phone.LeaveSolved();
             Assert.Equal((true, true, false, false), (Puzzle.showHighscore, Puzzle.completed, Puzzle.solved, Audio.completePlayed));
+        }
+
+        [Theory]
+        [InlineData(1, 3, 2)]
+        [InlineData(1, 30, 3)]
+        [InlineData(4, 0, -1)]
+        public void AResultTakesTheFirstSlotItIsFasterThan(int minutes, int seconds, int slot)
+        {
+            Phone.Do(() => SaveHighscores.data[0] = FullTable());
+            Phone.Solve(minutes, seconds);
+            Phone.LeaveSolved();
+            Assert.Equal(slot >= 0, Puzzle.name);
+            if (slot >= 0)
+                Assert.Equal((0, slot, true), (Puzzle.Rowsave, Puzzle.ColumnSave, Puzzle.regroup));
+        }
+
+        [Fact]
+        public void ANewHighscoreTakesANameOnTheKeyboardAndIsSavedInItsSlot()
+        {
+            Phone.Do(() => SaveHighscores.data[0] = Table((0, 10), (0, 0), (0, 0), (0, 0), (0, 0)));
+            Phone.Solve(0, 30);
+            Phone.LeaveSolved();
+            Phone.Tap(195, 545);
+            Phone.Tap(305, 545);
+            Phone.Tap(1075, 745);
+            Assert.False(Puzzle.name);
+            Assert.Equal(["p0", "AB", "p2", "p3", "p4"], SaveHighscores.data[0].PlayerName);
+            Phone.Do(() =>
+            {
+                SaveHighscores.data = new SaveHighscores.HighScore[10];
+                Phone.Game.Components.OfType<SaveHighscores>().Single().loadGame();
+            });
+            Assert.Equal("AB", SaveHighscores.data[0].PlayerName[1]);
+        }
+
+        [Fact]
+        public void SaveGameShiftsTheLowerSlotsDownOnlyWhenRegrouping()
+        {
+            Phone.Do(() =>
+            {
+                SaveHighscores.data[0] = FullTable();
+                (SaveHighscores.currentName, SaveHighscores.currentMinutes, SaveHighscores.currentHighscore) = ("NEW", 0, 15);
+                SaveHighscores.saveGame(0, 1, true);
+            });
+            Assert.Equal(["p0", "NEW", "p1", "p2", "p3"], SaveHighscores.data[0].PlayerName);
+            Assert.Equal([10, 15, 20, 5, 10], SaveHighscores.data[0].Time);
+            Assert.Equal([0, 0, 0, 1, 2], SaveHighscores.data[0].minutes);
+            Phone.Do(() =>
+            {
+                SaveHighscores.currentName = "X";
+                SaveHighscores.saveGame(0, 1, false);
+            });
+            Assert.Equal(["p0", "X", "p1", "p2", "p3"], SaveHighscores.data[0].PlayerName);
+        }
+
+        [Fact]
+        public void TheHighscoresButtonShowsATableByItsTabAndBackLeadsToTheMenu()
+        {
+            Phone.Tap(1000, 600);
+            Assert.True(Puzzle.showHighscore);
+            Phone.Tap(4 * 128 + 60, 30);
+            Assert.Equal([5], Enumerable.Range(1, 10).Where(i => HighScore.tab[i].selected));
+            Phone.Tap(1180, 760);
+            Assert.False(Puzzle.showHighscore);
+            Assert.NotEqual(Rectangle.Empty, Sliders.button[1].rect);
         }
 
         [Fact]
