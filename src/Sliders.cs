@@ -335,9 +335,9 @@ namespace MyAndroidGame
 
 
 					Game1.spriteBatch.Draw (SliderLine, new Vector2 (260, 350), Color.White);
-					// The ball is drawn at its hit rectangle and rotated around its texture
-					// center.
-					Game1.spriteBatch.Draw (sliderBall.texture, sliderBallWidthRect, null, Color.White, sliderBallRotation, sliderBall.center, SpriteEffects.None, 0.0f);
+					// The ball is drawn centered on its position, over its hit rectangle, and
+					// rotated around its texture center.
+					Game1.spriteBatch.Draw (sliderBall.texture, sliderBall.position, null, Color.White, sliderBallRotation, sliderBall.center, 1f, SpriteEffects.None, 0.0f);
 					
 					// The text is drawn twice, offset by 2 pixels in black first, to give a drop
 					// shadow.
