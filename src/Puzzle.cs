@@ -446,7 +446,9 @@ namespace MyAndroidGame
                     "Pieces in place: \n" +
                     piecesInPlace, new Vector2(0, 0), Color.White, 0, new Vector2(0, 0), 1.0f,
                     SpriteEffects.None, 0);
-                Game1.spriteBatch_constant.Draw(blok.texture, blok.rect, Color.White);
+                // While peeking, the pressed button drawn above stays on top.
+                if (!seePic)
+                    Game1.spriteBatch_constant.Draw(blok.texture, blok.rect, Color.White);
             }
             else
                 if (solved)
