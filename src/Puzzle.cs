@@ -98,15 +98,15 @@ namespace MyAndroidGame
         public override void Update(GameTime gameTime)
         {
 
-            // The minute is counted on the first frame showing second 59, and minuteAdded blocks a
-            // recount until the seconds wrap back to 0.
-            if (gameTimer.Seconds == 59 && !minuteAdded)
+            // The minute is counted on the first frame of each new whole minute, and minuteAdded
+            // blocks a recount until the seconds reach 59 again.
+            if (gameTimer.Seconds == 0 && gameTimer.TotalMinutes >= 1 && !minuteAdded)
             {
                 mins++;
                 minuteAdded = true;
             }
 
-            if (gameTimer.Seconds == 0)
+            if (gameTimer.Seconds == 59)
             {
                 minuteAdded = false;
             }
@@ -132,11 +132,11 @@ namespace MyAndroidGame
                         int x = selectedWidth - 3;
                         HighScore.tab[x + 1].selected = true;
                         gameTimer = reset;
-                        // Scans the five slots in order and stops at the first empty slot (Time 0)
+                        // Scans the five slots in order and stops at the first empty slot (0:00)
                         // or the first one this result beats.
                         for (int z = 0; z < 5; z++)
                         {
-                            if (SaveHighscores.data[x].Time[z] == 0)
+                            if (SaveHighscores.data[x].Time[z] == 0 && SaveHighscores.data[x].minutes[z] == 0)
                             {
                                 showKeyboard(x, z, false);
                                 break;
@@ -238,7 +238,7 @@ namespace MyAndroidGame
                             newHighscore = true;
                             break;
                         }
-                        if (SaveHighscores.data[n].Time[m] == 0)
+                        if (SaveHighscores.data[n].Time[m] == 0 && SaveHighscores.data[n].minutes[m] == 0)
                         {
                             newHighscore = true;
                             break;

@@ -38,7 +38,7 @@ namespace MyAndroidGame.Tests
             return table;
         }
 
-        static SaveHighscores.HighScore FullTable() => Table((0, 10), (0, 20), (1, 5), (2, 10), (3, 10));
+        static SaveHighscores.HighScore FullTable() => Table((0, 10), (0, 20), (1, 5), (2, 0), (3, 10));
 
         [Fact]
         public void StartShowsTheMenuAndMakesTheHighscoreFile()
@@ -124,6 +124,7 @@ namespace MyAndroidGame.Tests
         [Theory]
         [InlineData(1, 3, 2)]
         [InlineData(1, 30, 3)]
+        [InlineData(0, 59, 2)]
         [InlineData(4, 0, -1)]
         public void AResultTakesTheFirstSlotItIsFasterThan(int minutes, int seconds, int slot)
         {
@@ -164,7 +165,7 @@ namespace MyAndroidGame.Tests
                 SaveHighscores.saveGame(0, 1, true);
             });
             Assert.Equal(["p0", "NEW", "p1", "p2", "p3"], SaveHighscores.data[0].PlayerName);
-            Assert.Equal([10, 15, 20, 5, 10], SaveHighscores.data[0].Time);
+            Assert.Equal([10, 15, 20, 5, 0], SaveHighscores.data[0].Time);
             Assert.Equal([0, 0, 0, 1, 2], SaveHighscores.data[0].minutes);
             Phone.Do(() =>
             {
