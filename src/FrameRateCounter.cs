@@ -41,9 +41,6 @@ namespace MyAndroidGame
 		public override void Draw (GameTime gameTime)
 		{
 			frameCounter++;
-			
-			String fps = string.Format("fps: {0}", frameRate);
-			
 		}
 
 	}

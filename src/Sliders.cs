@@ -321,9 +321,6 @@ namespace MyAndroidGame
         public override void Draw(GameTime gameTime)
         {
 
-			string s = "puzzelWidth =" + selectedSliderWidth;
-			string h = "puzzelHeight =" + selectedSliderHeight;
-
 			if (Puzzle.completed) {
 				
 				
