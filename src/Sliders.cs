@@ -342,7 +342,7 @@ namespace MyAndroidGame
 					Game1.spriteBatch.DrawString (Game1.aharoni, "puzzel size: "+ selectedSliderWidth + " x "+ selectedSliderHeight, new Vector2 (sliderBallWidthRect.X, sliderBallWidthRect.Y - 90), Color.White);
 					
 					
-					Game1.spriteBatch.Draw(playButton.texture, new Vector2(playButton.position.X, playButton.position.Y), null, playButton.color, playButton.rotation, playButton.center, buttonScale, SpriteEffects.None, 0.0f);
+					Game1.spriteBatch.Draw(playButton.texture, playButton.position, null, playButton.color, playButton.rotation, playButton.center, buttonScale, SpriteEffects.None, 0.0f);
 				
 				
 				
@@ -351,7 +351,7 @@ namespace MyAndroidGame
 					
 					for(int i =1; i < button.Length;i++)
 					
-					Game1.spriteBatch.Draw (button [i].texture, new Vector2 (button [i].position.X, button [i].position.Y), null, button [i].color, button [i].rotation, button [i].center, buttonScale, SpriteEffects.None, 0.0f);
+					Game1.spriteBatch.Draw (button [i].texture, button [i].position, null, button [i].color, button [i].rotation, button [i].center, buttonScale, SpriteEffects.None, 0.0f);
 
 					Game1.spriteBatch.Draw(testR, playButton.rect, Color.White);
 				}
