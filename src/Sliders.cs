@@ -24,7 +24,7 @@ namespace MyAndroidGame
 		public static bool Go;
 		private bool gr = true;
 		private bool sh;
-		private bool toucing;
+		private bool touching;
 		private bool touchingWidth;
 		private bool picselected;
 		private Rectangle sliderBallWidthRect, sliderBallHeightRect, touchRect, startRect;
@@ -149,7 +149,7 @@ namespace MyAndroidGame
             {
 				// The ball only follows the finger after a touch began on it. Its X is clamped to
 				// 300..1050, the range the size bands below expect.
-				if(toucing && Puzzle.choosePic){
+				if(touching && Puzzle.choosePic){
 					if(touchingWidth)
 					{
 						// Touch coordinates are multiplied by Game1.Invert to map them into the
@@ -186,16 +186,16 @@ namespace MyAndroidGame
 					
 					if (touch.State == TouchLocationState.Pressed || touch.State == TouchLocationState.Moved) {
 						
-						// Only the width ball sets toucing. While toucing is set, menu buttons
+						// Only the width ball sets touching. While touching is set, menu buttons
 						// ignore touches so that dragging cannot press them.
 						if (touchRect.Intersects (sliderBallWidthRect)) {
-							toucing = true;
+							touching = true;
 							touchingWidth = true;
 							
 						} 
 						
 						
-						else if (touchRect.Intersects (button[1].rect) && !toucing){
+						else if (touchRect.Intersects (button[1].rect) && !touching){
 							if(!Puzzle.choosePic)
 							{
 								// picselected stops repeated Pressed or Moved frames from opening
@@ -219,17 +219,17 @@ namespace MyAndroidGame
 							}
 						}
 						
-						else if (touchRect.Intersects (button[2].rect) && !toucing)
+						else if (touchRect.Intersects (button[2].rect) && !touching)
 						{
 							Puzzle.showHighscore = true;
 							
 						}
-						else if (touchRect.Intersects (button[3].rect) && !toucing)
+						else if (touchRect.Intersects (button[3].rect) && !touching)
 						{
 							Game.Exit();
 						}
 						
-						else if (touchRect.Intersects (playButton.rect) && !toucing)
+						else if (touchRect.Intersects (playButton.rect) && !touching)
 						{
 							Go=true;
 						}
@@ -239,7 +239,7 @@ namespace MyAndroidGame
 					else {
 						// A touch in any other state, such as a release, ends the drag and lets Pick
 						// image open the chooser again.
-						toucing = false;
+						touching = false;
 						picselected = false;
 					}
 				}
