@@ -212,11 +212,11 @@ namespace MyAndroidGame
                // means no cell was taken off.
                piecesInPlace = selectedWidth * selectedHeight;
 
-                for (int x = 0; x < selectedHeight; x++)
+                for (int i = 0; i < selectedHeight; i++)
                 {
-                    for (int y = 0; y < selectedWidth; y++)
+                    for (int j = 0; j < selectedWidth; j++)
                     {
-                        if (myPuzzleMap.Rows[x].Columns[y].TileID != myPuzzleMap.Rows[x].Columns[y].OriginalID)
+                        if (myPuzzleMap.Rows[i].Columns[j].TileID != myPuzzleMap.Rows[i].Columns[j].OriginalID)
                         {
                             completed = false;
                             piecesInPlace--;
@@ -293,7 +293,7 @@ namespace MyAndroidGame
                         Vector2 v = new Vector2(tl.Position.X * Game1.Invert.X, tl.Position.Y * Game1.Invert.Y);
                         touchRect = new Rectangle((int)v.X, (int)v.Y, 1, 1);
 
-                        bool a = false;
+                        bool found = false;
                         for (int i = 0; i < selectedHeight; i++)
                         {
                             for (int j = 0; j < selectedWidth; j++)
@@ -308,7 +308,7 @@ namespace MyAndroidGame
                                         myPuzzleMap.Rows[i].Columns[j].TileID = tileToMove;
                                         myPuzzleMap.Rows[lastTouchY].Columns[lastTouchX].TileID = swap;
                                         selected = false;
-                                        a = true;
+                                        found = true;
                                         hitPiece = true;
                                         break;
                                     }
@@ -318,7 +318,7 @@ namespace MyAndroidGame
                                     myPuzzleMap.Rows[i].Columns[j].selected = true;
                                     lastTouchX = j;
                                     lastTouchY = i;
-                                    a = true;
+                                    found = true;
                                     hitPiece = true;
                                     break;
 
@@ -327,7 +327,7 @@ namespace MyAndroidGame
                             }
                             // The inner break only leaves the column loop, so this stops the row
                             // loop as well after one hit.
-                            if (a)
+                            if (found)
                                 break;
                         }
                     }
@@ -380,11 +380,11 @@ namespace MyAndroidGame
                     for (int k = 0; k < 1; k++)
                     {
 
-                        int y = random.Next(selectedHeight * selectedWidth);
+                        int tileId = random.Next(selectedHeight * selectedWidth);
 
                         foreach (int id in geplaatseIds)
                         {
-                            if (y == id)
+                            if (tileId == id)
                             {
                                 failed = true;
                                 break;
@@ -393,8 +393,8 @@ namespace MyAndroidGame
 
                         if (!failed)
                         {
-                            myPuzzleMap.Rows[i].Columns[j].TileID = y;
-                            geplaatseIds.Add(y);
+                            myPuzzleMap.Rows[i].Columns[j].TileID = tileId;
+                            geplaatseIds.Add(tileId);
                         }
                         else
                             k--;
